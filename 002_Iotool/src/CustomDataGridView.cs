@@ -1,0 +1,38 @@
+namespace Iotool {
+	#region Using
+
+	using System.Windows.Forms;
+
+	#endregion
+
+	/// <summary>
+	/// This class represents our customized DataGridView
+	///		- Enter commits the current edit and keeps the current cell
+	/// </summary>
+	public class CustomDataGridView : DataGridView {
+		#region Methods
+
+		/// <summary>
+		/// Enter is taken over here so the grid commits the edit without moving down a row, as
+		/// DataGridView otherwise would.
+		/// </summary>
+		protected override bool ProcessDialogKey( Keys keyData ) {
+
+			Keys key = keyData & Keys.KeyCode;
+
+			if ( key == Keys.Enter ) {
+				DataGridViewCell currentCell = CurrentCell;
+				EndEdit();
+				// Clearing and then restoring CurrentCell pushes the committed value through and
+				// leaves the same cell selected.
+				CurrentCell = null;
+				CurrentCell = currentCell;
+				return true;
+			}
+			else
+				return base.ProcessDialogKey( keyData );
+		}
+
+		#endregion
+	}
+}
