@@ -8,6 +8,7 @@ namespace Iotool {
 	/// <summary>
 	/// This class represents our customized DataGridView
 	///		- Enter commits the current edit and keeps the current cell
+	///		- a checkbox click is committed at once
 	/// </summary>
 	public class CustomDataGridView : DataGridView {
 		#region Methods
@@ -31,6 +32,17 @@ namespace Iotool {
 			}
 			else
 				return base.ProcessDialogKey( keyData );
+		}
+
+		/// <summary>
+		/// Mono's grid never reports a ticked checkbox as a dirty edit, so the forms'
+		/// CurrentCellDirtyStateChanged handlers never commit it. The tick is committed here, which
+		/// raises CellValueChanged right away, as on .NET.
+		/// </summary>
+		protected override void OnCellContentClick( DataGridViewCellEventArgs e ) {
+			base.OnCellContentClick( e );
+			if ( CurrentCell is DataGridViewCheckBoxCell && IsCurrentCellInEditMode )
+				CommitEdit( DataGridViewDataErrorContexts.Commit );
 		}
 
 		#endregion

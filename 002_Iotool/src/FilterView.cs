@@ -13,6 +13,11 @@ public class FilterView : Form {
     readonly IList<int> m_indexList = new List<int>(10000);
     ListData m_data;	
     int m_digit;
+    /// <summary>
+    /// Set while a tick of the override column is handled. Mono's DataGridView commits the tick
+    /// again when the current cell moves, raising CellValueChanged again; this ends that.
+    /// </summary>
+    bool m_handlingTick;
     enum DigitType {
         Decimal,
         Hex,
@@ -189,8 +194,9 @@ public class FilterView : Form {
     {
         // Reacts only to checkbox changes in column 0 while this form is active, and only after
         // Commit or AddRowIndex has set m_data.
-        if( ( 0 == e.ColumnIndex ) && (0 <= e.RowIndex) && ( m_data != null ) && ( Form.ActiveForm == this ) )
+        if( ( 0 == e.ColumnIndex ) && (0 <= e.RowIndex) && ( m_data != null ) && ( Form.ActiveForm == this ) && !m_handlingTick )
         {
+            m_handlingTick = true;
             UpdateOverrideValueCell( ref filterDataGridView , e.RowIndex );
             m_data.UpdateRow( ref filterDataGridView , e.RowIndex );
             // Ticking a row moves focus to its override cell (column 1) and opens the editor.
@@ -199,6 +205,7 @@ public class FilterView : Form {
                 filterDataGridView.CurrentCell = filterDataGridView[1, e.RowIndex];
                 filterDataGridView.BeginEdit( false );
             }
+            m_handlingTick = false;
         }
     }
 

@@ -169,9 +169,9 @@ namespace Iotool {
 			for ( int i = 0; i < indexList.Count; i++ ) {
 				if ( m_localList[indexList[i]].IoSize <= 4 ) {
 
-					// The buffer is built from the previous loop's value and then overwritten by
-					// IoRead, up to IoSize bytes.
-					byte[] bytes = BitConverter.GetBytes( value );
+					// The buffer is built from the IO's last value and then overwritten by IoRead,
+					// up to IoSize bytes.
+					byte[] bytes = BitConverter.GetBytes( m_localList[indexList[i]].Value );
 					simIoPort.IoRead( m_localList[indexList[i]].IOHANDLE,
 					                  ref bytes,
 					                  m_localList[indexList[i]].IoSize );
@@ -792,8 +792,8 @@ namespace Iotool {
 		/// <param name="gridView">Datagridview to manipulate</param>
 		public void ClearOverrides( DataGridView gridView )
         {
-			// The last row is skipped, and handles are built from the row number.
-			for ( int i = 0; i < gridView.RowCount - 1; i++ ) {
+			// Handles are built from the row number.
+			for ( int i = 0; i < gridView.RowCount; i++ ) {
 				IOHandle handle = new IOHandle( i );
 				simIoPort.IoToolMasterOverrideDisable( handle );
 				gridView.Rows[i].Cells[(int)ColTypes.CheckBoxCol].Value = 0;

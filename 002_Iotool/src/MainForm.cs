@@ -9,7 +9,7 @@ using System.Security.Principal;
 using System.Drawing;
 using System.Threading;
 using System.Xml;
-using Briberix.CaldaRex;
+using Maximatecc.CaldaRex;
 using Iotool.Properties;
 
 namespace Iotool
@@ -116,6 +116,12 @@ namespace Iotool
         /// Stores if script is running or not.
         /// 
         private bool m_scriptRunning;
+
+        /// 
+        /// Set while a tick of the override column is handled. Mono's DataGridView commits the
+        /// tick again when the current cell moves, raising CellValueChanged again; this ends that.
+        /// 
+        private bool m_handlingTick;
 
         private bool m_firstMin;
 
@@ -849,7 +855,9 @@ namespace Iotool
                 // The max entries are stored here and not set further down to avoid the Edit menu being initialized with the wrong max value
                 m_maxEntries = int.Parse(initRow["MaxEntries"].ToString());
                 m_tmpMaxEntries = m_maxEntries;
-                maxEntriesComboBox1.Text = m_maxEntries.ToString();
+                // Set on the inner ComboBox: Mono's ToolStripComboBox first raises TextChanged with
+                // the old, empty text, which would show the not-an-integer message at every start.
+                maxEntriesComboBox1.ComboBox.Text = m_maxEntries.ToString();
 
                 // The window counts as visible when at least half its area lies within screen
                 // working areas, summed over all screens. Otherwise it moves to 50,50 and keeps
@@ -1781,8 +1789,9 @@ namespace Iotool
         {
             // Changes to the tick column are handled only while this form is the active form.
             if (e.ColumnIndex == 0 && e.RowIndex >= 0 &&
-                Form.ActiveForm == this)
+                Form.ActiveForm == this && !m_handlingTick)
             {
+                m_handlingTick = true;
                 UpdateOverrideValueCell(ref mainDataGridView, e.RowIndex);
 
                 m_data.UpdateRow(ref mainDataGridView, e.RowIndex);
@@ -1793,6 +1802,7 @@ namespace Iotool
                     mainDataGridView.CurrentCell = mainDataGridView[1, e.RowIndex];
                     mainDataGridView.BeginEdit(false);
                 }
+                m_handlingTick = false;
             }
         }
 

@@ -178,7 +178,6 @@ namespace Iotool
         public ScriptView(DataTable dt)
         {
             InitializeComponent();
-            m_dataGridView.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewCellValueChanged);
             SetDataTable(dt);
         }
 
@@ -186,6 +185,7 @@ namespace Iotool
         {
             // Row removal stays disabled until a cell is entered while a row is selected.
             saveRemoveRowBtn.Enabled = false;
+            m_dataGridView.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewCellValueChanged);
             m_dataGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(ScriptRowsAdded);
             m_dataGridView.CellEnter += new DataGridViewCellEventHandler(ScriptCellEntered);
 
@@ -228,6 +228,7 @@ namespace Iotool
             // This grid is unbound. Its columns use the same resource names that
             // SetUpTableForSaving writes.
             InitializeComponent();
+            m_dataGridView.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewCellValueChanged);
             this.scriptGroupBox.Controls.Add(m_dataGridView);
 
             m_dataGridView.Size = this.scriptGroupBox.Size;

@@ -197,7 +197,8 @@ namespace Iotool.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Script Editor {0}{1}Qt Version: {2}.
+        ///   Looks up a localized string similar to Script Editor {0}.
+        ///   MainForm and ScriptView format it with one argument, the script's file name.
         /// </summary>
         internal static string ScriptEditorHeaderText {
             get {
@@ -278,7 +279,8 @@ namespace Iotool.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to XML Files (*.xml).
+        ///   Looks up a localized string similar to XML Files (*.xml)|*.xml.
+        ///   A file dialog's Filter needs the "|pattern" part, and throws without it.
         /// </summary>
         internal static string XMLFilter {
             get {
