@@ -188,7 +188,7 @@ namespace Maximatecc.CaldaRex
         }
 
         /// <summary>
-        /// Reads the table again when the file has changed. Signals that stay in the table keep
+        /// Reads the table again when the file has changed. Signals that stay in the same file keep
         /// their override and connection.
         /// </summary>
         private static void Refresh()
@@ -216,7 +216,8 @@ namespace Maximatecc.CaldaRex
                 }
                 int size = int.Parse(parts[1]);
                 string text = parts.Length > 2 ? parts[2] : "";
-                Signal signal = s_signals.Find(delegate(Signal old) { return old.Name == parts[0] && old.Value.Length == size; });
+                Signal signal = path != s_readPath ? null :
+                    s_signals.Find(delegate(Signal old) { return old.Name == parts[0] && old.Value.Length == size; });
                 if (signal == null)
                 {
                     signal = new Signal();

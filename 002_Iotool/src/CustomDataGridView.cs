@@ -9,6 +9,7 @@ namespace Iotool {
 	/// This class represents our customized DataGridView
 	///		- Enter commits the current edit and keeps the current cell
 	///		- a checkbox click is committed at once
+	///		- an edited cell keeps the typed text
 	/// </summary>
 	public class CustomDataGridView : DataGridView {
 		#region Methods
@@ -32,6 +33,18 @@ namespace Iotool {
 			}
 			else
 				return base.ProcessDialogKey( keyData );
+		}
+
+		/// <summary>
+		/// Mono parses the edited text with the converter of the type of the value the cell held,
+		/// so a cell showing a number refuses hex text, where .NET keeps the text. The value is
+		/// turned into text before the edit begins.
+		/// </summary>
+		protected override void OnCellBeginEdit( DataGridViewCellCancelEventArgs e ) {
+			DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
+			if ( cell is DataGridViewTextBoxCell && cell.Value != null && !( cell.Value is string ) )
+				cell.Value = cell.Value.ToString();
+			base.OnCellBeginEdit( e );
 		}
 
 		/// <summary>
