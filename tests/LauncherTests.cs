@@ -51,6 +51,14 @@ public class LauncherTests : IDisposable
         return Process.Start(startInfo);
     }
 
+    static LauncherConfiguration StandIns()
+    {
+        LauncherConfiguration configuration = new LauncherConfiguration();
+        configuration.SSMServerPath = Path.Combine(Stubs, "SimSocketMonitoringServer.exe");
+        configuration.WSPath = Path.Combine(Stubs, "Wireshark.exe");
+        return configuration;
+    }
+
     /// <summary>
     /// A saved configuration that points at the stand-ins, then the launcher as a user starts it.
     /// </summary>
@@ -58,10 +66,7 @@ public class LauncherTests : IDisposable
     {
         if (pointAtStandIns)
         {
-            LauncherConfiguration configuration = new LauncherConfiguration();
-            configuration.SSMServerPath = Path.Combine(Stubs, "SimSocketMonitoringServer.exe");
-            configuration.WSPath = Path.Combine(Stubs, "Wireshark.exe");
-            configuration.SaveConfiguration();
+            StandIns().SaveConfiguration();
         }
         m_form = Ui.Show(new frmMain());
         return m_form;
@@ -207,5 +212,63 @@ public class LauncherTests : IDisposable
 
         Assert.True(m_form.IsDisposed);
         Assert.False(server.HasExited);
+    }
+
+    [Fact]
+    public void EachOptionTurnsIntoItsWiresharkArgument()
+    {
+        LauncherConfiguration configuration = StandIns();
+        configuration.WSStartMonitoring = false;
+        configuration.WSSequenceWarningOff = false;
+        configuration.WSChecksumWarningOff = true;
+        Launcher launcher = new Launcher();
+        launcher.Launch(8, configuration, IPNet => true);
+        try
+        {
+            Assert.Equal(configuration.WSPath + " -i \\\\.\\pipe\\SimSocketMonitoring8 -o tcp.check_checksum:FALSE",
+                         CommandLine(Running("Wireshark").Single()));
+        }
+        finally
+        {
+            launcher.StopAllMonitoring();
+        }
+    }
+
+    [Fact]
+    public void DoneIsCalledWithTheNetworkWhenItsWiresharkEndsButNotAfterStopAll()
+    {
+        Launcher launcher = new Launcher();
+        int doneWith = 0;
+        launcher.Launch(7, StandIns(), IPNet => { doneWith = IPNet; return true; });
+        Assert.True(launcher.HasActiveMonitoring());
+
+        Running("Wireshark").Single().Kill();
+        Assert.True(Ui.WaitFor(() => doneWith == 7));
+        Assert.False(launcher.HasActiveMonitoring());
+
+        launcher.Launch(6, StandIns(), IPNet => { doneWith = IPNet; return true; });
+        launcher.StopAllMonitoring();
+        Assert.True(Ui.WaitFor(() => Running("Wireshark").Length == 0));
+        Ui.WaitFor(() => false, 300);
+        Assert.Equal(7, doneWith);
+        Assert.False(launcher.HasActiveMonitoring());
+    }
+
+    [Fact]
+    public void SettingsSurviveARestartAndAnUnreadableOneKeepsItsDefault()
+    {
+        LauncherConfiguration configuration = StandIns();
+        configuration.killAllMonitoringServersAtExit = false;
+        configuration.WSStartMonitoring = false;
+        configuration.SaveConfiguration();
+        string file = Path.Combine(m_configFolder, "CaldaRex", "SimSocketMonitoringLauncherTool.cfg");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("WSStartMonitoring=False", "WSStartMonitoring=maybe"));
+
+        LauncherConfiguration restarted = new LauncherConfiguration();
+        restarted.ReadConfiguration();
+
+        Assert.Equal(configuration.WSPath, restarted.WSPath);
+        Assert.False(restarted.killAllMonitoringServersAtExit);
+        Assert.True(restarted.WSStartMonitoring);
     }
 }

@@ -65,8 +65,8 @@ static class Ui
 
     /// <summary>
     /// Runs the action, which opens a modal dialog, and answers each dialog it opens in turn: a
-    /// message box by its button, a file dialog by typing the file name and pressing its button.
-    /// Returns the text of every message box seen.
+    /// file dialog by typing the file name and pressing its button ("path|Open"), any other by
+    /// its button. Returns "title: text" of every other dialog seen.
     /// </summary>
     public static List<string> Answer(Action action, params string[] answers)
     {
@@ -78,24 +78,27 @@ static class Ui
         {
             foreach (Form dialog in Application.OpenForms)
             {
-                string kind = dialog.GetType().Name;
-                if (queue.Count == 0 || !dialog.Visible || (kind != "MessageBoxForm" && kind != "DialogForm"))
+                if (queue.Count == 0 || !dialog.Visible || !dialog.Modal)
                 {
                     continue;
                 }
                 string answer = queue.Dequeue();
-                if (kind == "MessageBoxForm")
-                {
-                    seen.Add(dialog.Text + ": " + Get<string>(dialog, "msgbox_text"));
-                    Click(dialog, answer);
-                }
-                else
+                if (dialog.GetType().Name == "DialogForm")
                 {
                     // "path|button" for a file dialog.
                     string[] parts = answer.Split('|');
                     Find<ComboBox>(dialog, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = parts[0];
-                    Click(dialog, parts[1]);
+                    answer = parts[1];
                 }
+                else if (dialog.GetType().Name == "MessageBoxForm")
+                {
+                    seen.Add(dialog.Text + ": " + Get<string>(dialog, "msgbox_text"));
+                }
+                else
+                {
+                    seen.Add(dialog.Text + ": " + Find<Label>(dialog, l => true).Text);
+                }
+                Click(dialog, answer);
                 break;
             }
         };

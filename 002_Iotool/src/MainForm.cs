@@ -849,6 +849,8 @@ namespace Iotool
 
                 Point p = new Point(int.Parse(initRow["Left"].ToString()), int.Parse(initRow["Top"].ToString()));
                 Size s = new Size(int.Parse(initRow["Width"].ToString()), int.Parse(initRow["Height"].ToString()));
+                // Mono centres the form after Load, over the saved place, unless it is placed by hand.
+                StartPosition = FormStartPosition.Manual;
                 Location = p;
                 Size = s;
 
