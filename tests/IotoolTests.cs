@@ -371,7 +371,7 @@ public class IotoolTests : IDisposable
     public void I9_StartScriptOverridesEachSignalAfterItsOffsetForItsTimeThenReleasesIt()
     {
         Start();
-        LoadScript(ScriptFile(new[] { "Gear", "7", "6", "4" }));
+        LoadScript(ScriptFile(new[] { "Gear", "7", "15", "4" }));
         Ui.Activate(m_form);
         ScriptButton.PerformClick();
 
