@@ -26,7 +26,14 @@ public class LauncherTests : IDisposable
         }
         foreach (Process process in Running("Wireshark").Concat(Running("SimSocketMonitoringServer")))
         {
-            process.Kill();
+            try
+            {
+                process.Kill();
+            }
+            catch (InvalidOperationException)
+            {
+                // Ended between the listing and the kill, as one just stopped does.
+            }
         }
         if (Directory.Exists(m_configFolder))
         {
