@@ -121,6 +121,8 @@ public class LauncherTests : IDisposable
 
         Assert.StartsWith("Error during launch: ", seen.Single());
         Assert.Empty(Running("Wireshark"));
+        Assert.Equal("Status: Monitoring not started.", Control<Label>("lblStatus1").Text);
+        Assert.True(Control<Button>("btnRun1").Enabled);
     }
 
     [Fact]

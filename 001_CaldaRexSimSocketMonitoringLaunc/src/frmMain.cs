@@ -87,11 +87,11 @@ namespace CaldaRex.SimSocketMonitoringLauncherTool
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Error during launch", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             try
             {
-                // Runs even when Launch threw and the error was shown above.
                 this.UpdateGUIElementsFromMonitoringStatus(IPNet, true);
             }
             catch
