@@ -126,6 +126,19 @@ public class IotoolTests : IDisposable
         Ui.Call(grid, "ProcessDialogKey", Keys.Enter);
     }
 
+    /// <summary>
+    /// A right click on a cell: the button's down and up messages, through the grid's own handling.
+    /// </summary>
+    static void RightClick(CustomDataGridView grid, int column, string name)
+    {
+        Rectangle cell = grid.GetCellDisplayRectangle(column, Row(grid, name).Index, false);
+        IntPtr at = (IntPtr)((cell.Y + 5) << 16 | (cell.X + 5));
+        foreach (int message in new[] { 0x204, 0x205 })
+        {
+            Ui.Call(grid, "WndProc", Message.Create(grid.Handle, message, IntPtr.Zero, at));
+        }
+    }
+
     static void Override(CustomDataGridView grid, string name, string value)
     {
         Click(grid, 0, name);
@@ -285,7 +298,10 @@ public class IotoolTests : IDisposable
         Assert.True(IsOverridden("Gear"));
         Assert.True(Ui.WaitFor(() => Value(grid, "Gear") == "6" && Value(Grid, "Gear") == "6"));
 
-        Ui.Get<ToolStripMenuItem>(Filter(), "toolStripMenuItem1").PerformClick();
+        ContextMenuStrip digits = Ui.Get<ContextMenuStrip>(Filter(), "digitList");
+        RightClick(grid, 3, "Engine_Speed");
+        Assert.True(Ui.WaitFor(() => digits.Visible));
+        digits.Items.Cast<ToolStripItem>().Single(item => item.Text == "Hex").PerformClick();
         Assert.True(Ui.WaitFor(() => Value(grid, "Engine_Speed") == "5dc"));
         Ui.Get<ToolStripMenuItem>(Filter(), "toolStripMenuItem2").PerformClick();
         Assert.True(Ui.WaitFor(() => Value(grid, "Gear") == "110"));

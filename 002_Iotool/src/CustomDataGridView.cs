@@ -1,6 +1,8 @@
 namespace Iotool {
 	#region Using
 
+	using System;
+	using System.Drawing;
 	using System.Windows.Forms;
 
 	#endregion
@@ -10,6 +12,7 @@ namespace Iotool {
 	///		- Enter commits the current edit and keeps the current cell
 	///		- a checkbox click is committed at once
 	///		- an edited cell keeps the typed text
+	///		- a right click on a cell shows its column's context menu
 	/// </summary>
 	public class CustomDataGridView : DataGridView {
 		#region Methods
@@ -56,6 +59,20 @@ namespace Iotool {
 			base.OnCellContentClick( e );
 			if ( CurrentCell is DataGridViewCheckBoxCell && IsCurrentCellInEditMode )
 				CommitEdit( DataGridViewDataErrorContexts.Commit );
+		}
+
+		/// <summary>
+		/// Mono's grid never shows the context menu of a cell or its column, where .NET shows it on
+		/// a right click. Under Mono it is shown here, at the mouse.
+		/// </summary>
+		protected override void OnCellMouseClick( DataGridViewCellMouseEventArgs e ) {
+			base.OnCellMouseClick( e );
+			if ( e.Button == MouseButtons.Right && e.RowIndex >= 0 && Type.GetType( "Mono.Runtime" ) != null ) {
+				ContextMenuStrip menu = this[e.ColumnIndex, e.RowIndex].GetInheritedContextMenuStrip( e.RowIndex );
+				Rectangle cell = GetCellDisplayRectangle( e.ColumnIndex, e.RowIndex, false );
+				if ( menu != null )
+					menu.Show( this, cell.X + e.X, cell.Y + e.Y );
+			}
 		}
 
 		#endregion
