@@ -225,7 +225,15 @@ public class IotoolTests : IDisposable
     [Fact]
     public void I2_TickingOpensTheOverrideCellAndTheValueOverridesTheSignal()
     {
+        SimIoPort port = new SimIoPort();
+        port.IoGetNumEntries();
+        IOHandle door = port.IoConnect("Door_Right_Open", 1);
+        port.IoToolMasterOverrideEnable(door);
+        port.IoToolMasterOverrideSetValue(door, new byte[] { 7 }, 1);
         Start();
+        Assert.True(Ticked(Grid, "Door_Right_Open"));
+        Assert.Equal("7", Cell(Grid, "Door_Right_Open", 1));
+
         Click(Grid, 0, "Gear");
         Assert.Equal("3", Cell(Grid, "Gear", 1));
         Assert.Equal(Row(Grid, "Gear").Cells[1], Grid.CurrentCell);

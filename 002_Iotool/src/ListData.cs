@@ -278,31 +278,31 @@ namespace Iotool {
 				string strName = ioName.ToString();
 
 
-				// Only entries flagged by IoGetInformation are added. The code writes
-				// m_localList[i], which assumes every earlier entry was added too.
+				// Only entries flagged by IoGetInformation are added, each written through the
+				// entry just appended.
 				if ( currentVal == true ) {
 					IOHandle ioHandle = simIoPort.IoConnect( strName, ioNameSize );
 					
                     byte[] bytes = BitConverter.GetBytes( defaultValue );
-					// The override value is read into a 4-byte buffer, but defaultValue itself is
-					// what gets stored, so OverrideVal is 0 here.
+					// The override value is read into a 4-byte buffer and stored as OverrideVal.
 					simIoPort.IoToolMasterOverrideGetValue( ioHandle, bytes, ioNameSize );
 					int overridden = simIoPort.IoToolMasterOverrideIsEnabled( ioHandle );
 
-				 	m_localList.Add( new LocalIoInformation() );
-					m_localList[i].IOHANDLE			= ioHandle;
-					m_localList[i].IoSize			= ioNameSize;
-					m_localList[i].Name				= strName;
-					m_localList[i].Index			= i;
-					m_localList[i].IsOverrideEnabled	= Convert.ToBoolean( overridden );
-					m_localList[i].OverrideVal		= defaultValue;
+					LocalIoInformation ioInfo = new LocalIoInformation();
+				 	m_localList.Add( ioInfo );
+					ioInfo.IOHANDLE			= ioHandle;
+					ioInfo.IoSize			= ioNameSize;
+					ioInfo.Name				= strName;
+					ioInfo.Index			= i;
+					ioInfo.IsOverrideEnabled	= Convert.ToBoolean( overridden );
+					ioInfo.OverrideVal		= BitConverter.ToInt32( bytes, 0 );
 
 					numOfIoRet = numOfIoRet + 1;
 
                     // Dictionary.Add throws on a duplicate name, so the server's names must be
                     // unique.
-                    m_nameIndexMap.Add(m_localList[i].Name,
-                                       m_localList[i].Index);
+                    m_nameIndexMap.Add(ioInfo.Name,
+                                       ioInfo.Index);
 				}
 			}
 			return isDown;
