@@ -513,6 +513,7 @@ public class IotoolTests : IDisposable
     public void I16_AfterSortingAnOverrideReachesTheSignalNamedOnTheRow()
     {
         Start();
+        CheckColumn("Max Value", true);
         Ui.Call(Grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
         Assert.Equal("Brake_Pressure", Grid[2, 0].Value);
 
@@ -521,5 +522,8 @@ public class IotoolTests : IDisposable
         Assert.True(IsOverridden("Door_Left_Open"));
         Assert.False(IsOverridden("Gear") || IsOverridden("Engine_Speed") || IsOverridden("Brake_Pressure"));
         Assert.True(Ui.WaitFor(() => Value(Grid, "Door_Left_Open") == "1" && Value(Grid, "Engine_Speed") == "1500"));
+        Assert.True(Ui.WaitFor(() => Cell(Grid, "Door_Right_Open", 4) == "1"));
+        Assert.False(Row(Grid, "Door_Right_Open").Cells[0].ReadOnly);
+        Assert.True(Row(Grid, "Operator_Message").Cells[0].ReadOnly);
     }
 }

@@ -464,7 +464,7 @@ namespace Iotool {
 					                  ref bytes,
 					                  m_localList[i].IoSize );
 					m_localList[i].ValueS = ByteArrayToDecimalString( bytes );
-					DisableRow( ref view, i );
+					DisableRow( ref view, viewIdx );
 
                     DataGridViewCell nameCell	= view.Rows[viewIdx].Cells[(int)ColTypes.PortNameCol ];
                     DataGridViewCell valCell	= view.Rows[viewIdx].Cells[(int)ColTypes.RealValueCol ];
@@ -546,24 +546,24 @@ namespace Iotool {
                     // A non-empty ValueS marks a string IO, and these have no min or max.
                     if (m_localList[i].ValueS != "") {
                         // In case of a string, max, min, hex or bin value does not make sense
-                        view.Rows[i].Cells[colNr].Value = "N/A";
+                        view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
                         continue;
                     }
-                    // Both cells are parsed as hex, so the comparison is only right when the cells
-                    // hold hex text. Parse errors fall into the catch and show the N/A text.
-                    if (view.Rows[i].Cells[colNr].Value == null ||
+                    // Both cells hold decimal numbers. Parse errors fall into the catch and show the
+                    // N/A text.
+                    if (view.Rows[m_localList[i].Index].Cells[colNr].Value == null ||
                         firstVal == true ||
-                        Int64.Parse(view.Rows[i].Cells[colNr].Value.ToString(),
-                                    NumberStyles.AllowHexSpecifier) <
-                        Int64.Parse(view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value.ToString(),
-                                    NumberStyles.AllowHexSpecifier))
+                        Int64.Parse(view.Rows[m_localList[i].Index].Cells[colNr].Value.ToString(),
+                                    NumberStyles.Integer) <
+                        Int64.Parse(view.Rows[m_localList[i].Index].Cells[(int)ColTypes.RealValueCol].Value.ToString(),
+                                    NumberStyles.Integer))
                     {
-                        view.Rows[i].Cells[colNr].Value =
-                            view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value;
+                        view.Rows[m_localList[i].Index].Cells[colNr].Value =
+                            view.Rows[m_localList[i].Index].Cells[(int)ColTypes.RealValueCol].Value;
                     }
 				}
 				catch {
-					view.Rows[i].Cells[colNr].Value = Properties.Resources.NotAvailable;	 
+					view.Rows[m_localList[i].Index].Cells[colNr].Value = Properties.Resources.NotAvailable;	 
 				}
 			}
 		}
@@ -582,24 +582,24 @@ namespace Iotool {
 				try {
 					if (m_localList[i].ValueS != "") {
                         // In case of a string, max, min, hex or bin value does not make sense
-						view.Rows[i].Cells[colNr].Value = "N/A";
+						view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
 						continue;
 					}
 					// Mirrors Max, keeping the smaller value. The firstVal flag or an empty cell
 					// resets it to the current value.
-					if ( view.Rows[i].Cells[colNr].Value == null ||
+					if ( view.Rows[m_localList[i].Index].Cells[colNr].Value == null ||
 					     firstVal == true ||
-					     Int64.Parse(view.Rows[i].Cells[colNr].Value.ToString(),
-					                 NumberStyles.AllowHexSpecifier)>
-					     Int64.Parse(view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value.ToString(),
-					                 NumberStyles.AllowHexSpecifier) )
+					     Int64.Parse(view.Rows[m_localList[i].Index].Cells[colNr].Value.ToString(),
+					                 NumberStyles.Integer)>
+					     Int64.Parse(view.Rows[m_localList[i].Index].Cells[(int)ColTypes.RealValueCol].Value.ToString(),
+					                 NumberStyles.Integer) )
 					{
-						view.Rows[i].Cells[colNr].Value = view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value;
+						view.Rows[m_localList[i].Index].Cells[colNr].Value = view.Rows[m_localList[i].Index].Cells[(int)ColTypes.RealValueCol].Value;
 					}
 
 				}
 				catch {
-					view.Rows[i].Cells[colNr].Value = Properties.Resources.NotAvailable;
+					view.Rows[m_localList[i].Index].Cells[colNr].Value = Properties.Resources.NotAvailable;
 				}
 			}
 		}
@@ -616,7 +616,7 @@ namespace Iotool {
 			for ( int i = 0; i < current; i++ ) {
 				long value = m_localList[i].Value;
 				try {
-					object cellValue = view.Rows[i].Cells[colNr].Value;
+					object cellValue = view.Rows[m_localList[i].Index].Cells[colNr].Value;
 
 					if ( m_localList[i].ValueS != "") {
 						view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
@@ -648,7 +648,7 @@ namespace Iotool {
 				long value = m_localList[i].Value;
 
 				try {
-					object cellValue = view.Rows[i].Cells[colNr].Value;
+					object cellValue = view.Rows[m_localList[i].Index].Cells[colNr].Value;
 
 					if ( m_localList[i].ValueS != "") {
 						view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
