@@ -1029,14 +1029,14 @@ namespace Iotool
                 // Stop the script
                 ScriptSignalStopEvent command2 = OnScriptSignalStopEvent;
                 this.Invoke(command2, new Object[] { data, k.Handle });
-
-                m_scriptThreadsExitNum++;
             }
             catch
             {
                 // TTP 69244: Give good feedback to customer if an error happens.
                 MessageBox.Show(Resources.ErrorActiveScript, Resources.ScriptError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+
+            Interlocked.Increment(ref m_scriptThreadsExitNum);
 
             //When all scripts have exit, call the cleanup function.
             if (m_scriptThreadsExitNum == m_scriptThreadsNum)
@@ -1225,6 +1225,7 @@ namespace Iotool
             {
                 MessageBox.Show(Resources.InvalidScriptValue);
                 SetStartScriptBtn();
+                m_scriptRunning = false;
             }
         }
 
