@@ -1929,7 +1929,7 @@ namespace Iotool
             {
                 m_tmpMaxEntries = maxEntries;
             }
-            else
+            else if (maxEntriesComboBox1.Text != "")
             {
                 MessageBox.Show(@"Change is not accepted! Input is not an Integer.", @"Invalid input");
             }
