@@ -300,12 +300,11 @@ namespace Iotool
                 {
                     // Remember what file name the user chose
                     this.m_fileName = scriptSaveFileDialog.FileName;
+                    dt.WriteXml(this.m_fileName);
 
                     // Now set the file name in the header.
                     this.Text = String.Format(Iotool.Properties.Resources.ScriptEditorHeaderText, Path.GetFileName(this.m_fileName));
                     m_changed = false;
-
-                    dt.WriteXml(this.m_fileName);
                 }
             }
             catch
@@ -357,9 +356,9 @@ namespace Iotool
                 scriptSaveFileDialog.AddExtension = true;
                 scriptSaveFileDialog.DefaultExt = Iotool.Properties.Resources.XMLExt;
                 scriptSaveFileDialog.Filter = Iotool.Properties.Resources.XMLFilter;
+                dt.WriteXml(this.m_fileName);
                 Text = String.Format(Iotool.Properties.Resources.ScriptEditorHeaderText, Path.GetFileName(this.m_fileName));
                 m_changed = false;
-                dt.WriteXml(this.m_fileName);
             }
             catch
             {
