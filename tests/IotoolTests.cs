@@ -383,12 +383,16 @@ public class IotoolTests : IDisposable
     public void I8_LoadScriptOpensTheFileInTheEditor()
     {
         Start();
+        CreateScript();
         ScriptView editor = LoadScript(ScriptFile(new[] { "Gear", "7", "20", "0" }, new[] { "Brake_Pressure", "90", "10", "5" }));
 
         DataGridView grid = editor.GetScriptList();
         Assert.Equal("Script Editor lines.xml", editor.Text);
         Assert.Equal(3, grid.RowCount);
         Assert.Equal(new object[] { "Brake_Pressure", "90", "10", "5" }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+
+        grid[2, 0].Value = "30";
+        Assert.EndsWith(" *", editor.Text);
     }
 
     [Fact]
