@@ -184,7 +184,7 @@ public class FilterView : Form {
 
     void filterDataGridView_CellEndEdit( object sender, DataGridViewCellEventArgs e)
     {
-        if( ( 1 == e.ColumnIndex ) && ( 0 <= e.RowIndex ) && ( Form.ActiveForm == this ) )
+        if( ( (int)ColTypes.OverrideValCol == e.ColumnIndex ) && ( 0 <= e.RowIndex ) && ( Form.ActiveForm == this ) )
         {
             m_data.ApplyOverrides( filterDataGridView , e.RowIndex , true );
         }
@@ -192,17 +192,17 @@ public class FilterView : Form {
 
     private void filterDataGridView_CellValueChanged( object sender, DataGridViewCellEventArgs e)
     {
-        // Reacts only to checkbox changes in column 0 while this form is active, and only after
+        // Reacts only to checkbox changes while this form is active, and only after
         // Commit or AddRowIndex has set m_data.
-        if( ( 0 == e.ColumnIndex ) && (0 <= e.RowIndex) && ( m_data != null ) && ( Form.ActiveForm == this ) && !m_handlingTick )
+        if( ( (int)ColTypes.CheckBoxCol == e.ColumnIndex ) && (0 <= e.RowIndex) && ( m_data != null ) && ( Form.ActiveForm == this ) && !m_handlingTick )
         {
             m_handlingTick = true;
             UpdateOverrideValueCell( ref filterDataGridView , e.RowIndex );
             m_data.UpdateRow( ref filterDataGridView , e.RowIndex );
-            // Ticking a row moves focus to its override cell (column 1) and opens the editor.
-            if (Convert.ToBoolean(filterDataGridView.Rows[e.RowIndex].Cells[0].Value))
+            // Ticking a row moves focus to its override cell and opens the editor.
+            if (Convert.ToBoolean(filterDataGridView.Rows[e.RowIndex].Cells[(int)ColTypes.CheckBoxCol].Value))
             {
-                filterDataGridView.CurrentCell = filterDataGridView[1, e.RowIndex];
+                filterDataGridView.CurrentCell = filterDataGridView[(int)ColTypes.OverrideValCol, e.RowIndex];
                 filterDataGridView.BeginEdit( false );
             }
             m_handlingTick = false;
@@ -211,15 +211,15 @@ public class FilterView : Form {
 
     private void UpdateOverrideValueCell(ref CustomDataGridView gridView, int rowIndex)
     {
-        // Ticked: the override cell starts from the current value in column 3. Unticked: the
+        // Ticked: the override cell starts from the current value. Unticked: the
         // override cell is emptied and ApplyOverrides runs for the row.
-        if (Convert.ToBoolean(gridView.Rows[rowIndex].Cells[0].Value))
+        if (Convert.ToBoolean(gridView.Rows[rowIndex].Cells[(int)ColTypes.CheckBoxCol].Value))
         {
-            gridView.Rows[rowIndex].Cells[1].Value = gridView.Rows[rowIndex].Cells[3].Value;
+            gridView.Rows[rowIndex].Cells[(int)ColTypes.OverrideValCol].Value = gridView.Rows[rowIndex].Cells[(int)ColTypes.RealValueCol].Value;
         }
         else
         {
-            gridView.Rows[rowIndex].Cells[1].Value = "";
+            gridView.Rows[rowIndex].Cells[(int)ColTypes.OverrideValCol].Value = "";
             m_data.ApplyOverrides(filterDataGridView, rowIndex, true);
         }
     }
@@ -262,11 +262,11 @@ public class FilterView : Form {
     }
 
     /// <summary>
-    /// Column 1 is not sortable, so its header click cannot reorder rows.
+    /// The override value column is not sortable, so its header click cannot reorder rows.
     /// </summary>
     private void filterDataGridView_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
     {
-        if (1 == e.ColumnIndex)
+        if ((int)ColTypes.OverrideValCol == e.ColumnIndex)
         {
             return;
         }
@@ -275,7 +275,7 @@ public class FilterView : Form {
         // indices.
         for (int row = 0; row < filterDataGridView.Rows.Count; row++)
         {
-            object portName = filterDataGridView.Rows[row].Cells[2].Value;
+            object portName = filterDataGridView.Rows[row].Cells[(int)ColTypes.PortNameCol].Value;
             if (portName == null)
             {
                 return;

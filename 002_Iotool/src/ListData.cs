@@ -190,31 +190,31 @@ namespace Iotool {
                                               m_localList[indexList[i]] );
                     }
 
-                    view.Rows[i].Cells[2].Value =
+                    view.Rows[i].Cells[(int)ColTypes.PortNameCol].Value =
                         m_localList[indexList[i]].Name;
 					// Digit 0 shows decimal, 1 hex and 2 binary. Any other value leaves the value
 					// cell unchanged.
 					int digitType	= digit;
 					switch ( digitType ) {
-						case 0:view.Rows[i].Cells[3].Value = value;
+						case 0:view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = value;
 							break;
 						case 1:
 							// Convert.ToString with base 16 gives lowercase hex without a prefix,
 							// so 255 is shown as "ff" and -1 as "ffffffff".
 							string nr = Convert.ToString(value, 16);
-							view.Rows[i].Cells[3].Value = nr;
+							view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = nr;
 							break;
 						case 2:
 							string bit = Convert.ToString( value, 2 );
-							view.Rows[i].Cells[3].Value = bit;
+							view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = bit;
 							break;
 					}
 				}
 				else {
 					// IOs wider than 4 bytes are shown with their string value instead of a
 					// number.
-					view.Rows[i].Cells[2].Value = m_localList[indexList[i]].Name;
-					view.Rows[i].Cells[3].Value = m_localList[indexList[i]].ValueS;
+					view.Rows[i].Cells[(int)ColTypes.PortNameCol].Value = m_localList[indexList[i]].Name;
+					view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = m_localList[indexList[i]].ValueS;
 				}
 			}
 			return true;

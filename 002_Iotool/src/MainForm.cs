@@ -1060,12 +1060,13 @@ namespace Iotool
             ScriptHolder sh = (ScriptHolder)sender;
 
             // Get the actual rowIndex to modify
-            mainDataGridView.Rows[m_data[rowIndex]].Cells[0].Value = true;
-            // Cells[0] is set first because, while this form is active, that change runs
-            // mainDataGridView_CellValueChanged, which copies the current value into Cells[1].
+            mainDataGridView.Rows[m_data[rowIndex]].Cells[(int)ColTypes.CheckBoxCol].Value = true;
+            // The tick is set first because, while this form is active, that change runs
+            // mainDataGridView_CellValueChanged, which copies the current value into the override
+            // value cell.
             // This line then puts the script value in its place. m_scriptRunning keeps that
             // handler from opening the cell for editing.
-            mainDataGridView.Rows[m_data[rowIndex]].Cells[1].Value = sh.Value;
+            mainDataGridView.Rows[m_data[rowIndex]].Cells[(int)ColTypes.OverrideValCol].Value = sh.Value;
         }
 
         /// 
@@ -1076,10 +1077,10 @@ namespace Iotool
         private void OnScriptSignalStopEvent(object sender, int rowIndex)
         {
             // Get the actual rowIndex to modify
-            mainDataGridView.Rows[m_data[rowIndex]].Cells[0].Value = false;
+            mainDataGridView.Rows[m_data[rowIndex]].Cells[(int)ColTypes.CheckBoxCol].Value = false;
             // Clearing the tick first lets mainDataGridView_CellValueChanged switch the override
             // off when this form is active. The override value is then emptied.
-            mainDataGridView.Rows[m_data[rowIndex]].Cells[1].Value = "";
+            mainDataGridView.Rows[m_data[rowIndex]].Cells[(int)ColTypes.OverrideValCol].Value = "";
         }
 
         /// 
@@ -1376,11 +1377,11 @@ namespace Iotool
             int number_of_rows_added = 0; 
             
             // Several selected cells can belong to one row, and the dictionary keeps each row only
-            // once. Cells[2] holds the port name.
+            // once.
             for (int i = count - 1; i >= 0; i--)
             {
                 int rowIndex = mainDataGridView.SelectedCells[i].RowIndex;
-                if (!captured.ContainsKey(rowIndex) && fw.AddRowIndex(mainDataGridView.Rows[rowIndex].Cells[2].Value.ToString(), ref m_data))
+                if (!captured.ContainsKey(rowIndex) && fw.AddRowIndex(mainDataGridView.Rows[rowIndex].Cells[(int)ColTypes.PortNameCol].Value.ToString(), ref m_data))
                 {
                     captured[rowIndex] = 0;
                     number_of_rows_added++;
@@ -1591,19 +1592,19 @@ namespace Iotool
         private void AdvancedViewDataGridViewColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // Handle editing column (Edit values)
-            if (e.ColumnIndex == 1) return;
+            if (e.ColumnIndex == (int)ColTypes.OverrideValCol) return;
 
             // After a sort, each port name is mapped to its new row through m_data.NewIndex.
             for (int i = 0; i < mainDataGridView.Rows.Count; i++)
             {
                 if (mainDataGridView != null)
                 {
-                    if (null == mainDataGridView.Rows[i].Cells[2].Value)
+                    if (null == mainDataGridView.Rows[i].Cells[(int)ColTypes.PortNameCol].Value)
                     {
                         // Workaround for TTP 76114.
                         return;
                     }
-                    m_data.NewIndex(mainDataGridView.Rows[i].Cells[2].Value.ToString(), i);
+                    m_data.NewIndex(mainDataGridView.Rows[i].Cells[(int)ColTypes.PortNameCol].Value.ToString(), i);
                 }
             }
         }
@@ -1727,14 +1728,14 @@ namespace Iotool
         {
             // Ticking copies the current value as the starting override. Unticking empties it and
             // applies the row with false.
-            if (Convert.ToBoolean(gridView.Rows[rowIndex].Cells[0].Value))
+            if (Convert.ToBoolean(gridView.Rows[rowIndex].Cells[(int)ColTypes.CheckBoxCol].Value))
             {
                 // Write the current value as the override value.
-                gridView.Rows[rowIndex].Cells[1].Value = gridView.Rows[rowIndex].Cells[3].Value;
+                gridView.Rows[rowIndex].Cells[(int)ColTypes.OverrideValCol].Value = gridView.Rows[rowIndex].Cells[(int)ColTypes.RealValueCol].Value;
             }
             else
             {
-                gridView.Rows[rowIndex].Cells[1].Value = "";
+                gridView.Rows[rowIndex].Cells[(int)ColTypes.OverrideValCol].Value = "";
                 m_data.ApplyOverrides(this.mainDataGridView, rowIndex, false);
             }
         }
@@ -1778,7 +1779,7 @@ namespace Iotool
         private void mainDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             // Only edits of the override value column made while this form is active are applied.
-            if (e.ColumnIndex == 1 && e.RowIndex >= 0
+            if (e.ColumnIndex == (int)ColTypes.OverrideValCol && e.RowIndex >= 0
                 && Form.ActiveForm == this)
             {
                 m_data.ApplyOverrides(this.mainDataGridView, e.RowIndex, false);
@@ -1791,7 +1792,7 @@ namespace Iotool
         private void mainDataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             // Changes to the tick column are handled only while this form is the active form.
-            if (e.ColumnIndex == 0 && e.RowIndex >= 0 &&
+            if (e.ColumnIndex == (int)ColTypes.CheckBoxCol && e.RowIndex >= 0 &&
                 Form.ActiveForm == this && !m_handlingTick)
             {
                 m_handlingTick = true;
@@ -1800,9 +1801,9 @@ namespace Iotool
                 m_data.UpdateRow(ref mainDataGridView, e.RowIndex);
 
                 // No editor is opened for the override value while a script runs.
-                if (Convert.ToBoolean(mainDataGridView.Rows[e.RowIndex].Cells[0].Value) && !m_scriptRunning)
+                if (Convert.ToBoolean(mainDataGridView.Rows[e.RowIndex].Cells[(int)ColTypes.CheckBoxCol].Value) && !m_scriptRunning)
                 {
-                    mainDataGridView.CurrentCell = mainDataGridView[1, e.RowIndex];
+                    mainDataGridView.CurrentCell = mainDataGridView[(int)ColTypes.OverrideValCol, e.RowIndex];
                     mainDataGridView.BeginEdit(false);
                 }
                 m_handlingTick = false;
@@ -1877,7 +1878,7 @@ namespace Iotool
             foreach (DataGridViewRow row in mainDataGridView.Rows)
             {
 
-                string name = row.Cells[2].Value.ToString();
+                string name = row.Cells[(int)ColTypes.PortNameCol].Value.ToString();
                 // This is a case-insensitive substring match: "ab" matches "xAbc".
                 if ((name.IndexOf(this.filterStringTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0) && fw.AddRowIndex(name, ref m_data))
                 {
