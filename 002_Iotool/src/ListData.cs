@@ -194,19 +194,16 @@ namespace Iotool {
                         m_localList[indexList[i]].Name;
 					// Digit 0 shows decimal, 1 hex and 2 binary. Any other value leaves the value
 					// cell unchanged.
-					int digitType	= digit;
-					switch ( digitType ) {
+					switch ( digit ) {
 						case 0:view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = value;
 							break;
 						case 1:
 							// Convert.ToString with base 16 gives lowercase hex without a prefix,
 							// so 255 is shown as "ff" and -1 as "ffffffff".
-							string nr = Convert.ToString(value, 16);
-							view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = nr;
+							view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = Convert.ToString(value, 16);
 							break;
 						case 2:
-							string bit = Convert.ToString( value, 2 );
-							view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = bit;
+							view.Rows[i].Cells[(int)ColTypes.RealValueCol].Value = Convert.ToString( value, 2 );
 							break;
 					}
 				}
@@ -410,11 +407,9 @@ namespace Iotool {
 					DataGridViewCell ovValCell	= view.Rows[viewIdx].Cells[(int)ColTypes.OverrideValCol ];
 					DataGridViewCell nameCell	= view.Rows[viewIdx].Cells[(int)ColTypes.PortNameCol ];
 					DataGridViewCell valCell	= view.Rows[viewIdx].Cells[(int)ColTypes.RealValueCol ];
-					string cellVal = Convert.ToString(nameCell.Value);
-					string locListName = m_localList[i].Name;
 					// The name cell is only written when it differs, which avoids needless
 					// repaints.
-					if ( cellVal != locListName )
+					if ( Convert.ToString( nameCell.Value ) != m_localList[i].Name )
 					{
 						// Basically Value is 0 first time around.
 						nameCell.Value = m_localList[i].Name;
@@ -429,13 +424,11 @@ namespace Iotool {
 						                      m_localList[i] );
 					}
 
-					object cellValue = valCell.Value;
-					long locListValue = m_localList[i].Value;
 					// The value cell is only rewritten when it is empty or holds a different
 					// number.
-					if ( cellValue == null ||
-						Convert.ToInt32(cellValue)
-                         != locListValue )
+					if ( valCell.Value == null ||
+						Convert.ToInt32(valCell.Value)
+                         != m_localList[i].Value )
 					{
 						valCell.Value = m_localList[i].Value;
 					}
@@ -526,9 +519,7 @@ namespace Iotool {
 		public static string ByteArrayToDecimalString( byte[] ba )
         {
 			// Each byte becomes one ASCII character. Bytes above 127 turn into '?'.
-			string sReturn = Encoding.ASCII.GetString( ba );
-
-			return sReturn;
+			return Encoding.ASCII.GetString( ba );
 		}
 
 		/// <summary>
@@ -546,7 +537,7 @@ namespace Iotool {
                     // A non-empty ValueS marks a string IO, and these have no min or max.
                     if (m_localList[i].ValueS != "") {
                         // In case of a string, max, min, hex or bin value does not make sense
-                        view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
+                        view.Rows[m_localList[i].Index].Cells[colNr].Value = Properties.Resources.NotAvailable;
                         continue;
                     }
                     // Both cells hold decimal numbers. Parse errors fall into the catch and show the
@@ -582,7 +573,7 @@ namespace Iotool {
 				try {
 					if (m_localList[i].ValueS != "") {
                         // In case of a string, max, min, hex or bin value does not make sense
-						view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
+						view.Rows[m_localList[i].Index].Cells[colNr].Value = Properties.Resources.NotAvailable;
 						continue;
 					}
 					// Mirrors Max, keeping the smaller value. The firstVal flag or an empty cell
@@ -619,7 +610,7 @@ namespace Iotool {
 					object cellValue = view.Rows[m_localList[i].Index].Cells[colNr].Value;
 
 					if ( m_localList[i].ValueS != "") {
-						view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
+						view.Rows[m_localList[i].Index].Cells[colNr].Value = Properties.Resources.NotAvailable;
 					}
 					else if ( cellValue == null ||
                         Convert.ToString(cellValue) != Convert.ToString(value, 16)) 
@@ -651,7 +642,7 @@ namespace Iotool {
 					object cellValue = view.Rows[m_localList[i].Index].Cells[colNr].Value;
 
 					if ( m_localList[i].ValueS != "") {
-						view.Rows[m_localList[i].Index].Cells[colNr].Value = "N/A";
+						view.Rows[m_localList[i].Index].Cells[colNr].Value = Properties.Resources.NotAvailable;
 					}
 					else if ( cellValue == null ||
                         Convert.ToString(cellValue) != Convert.ToString(value, 2)) 
@@ -805,9 +796,7 @@ namespace Iotool {
 		/// </summary>
 		public static byte[] StringToByteArray( string str )
         {
-			byte[] returnBytes = Encoding.ASCII.GetBytes( str );
-
-			return returnBytes;
+			return Encoding.ASCII.GetBytes( str );
 		}
 
 		/// <summary>
@@ -843,7 +832,7 @@ namespace Iotool {
             int ioNameSize = 0;
             bool currentVal = false;
 
-            simIoPort.IoGetInformation((int)idx, ioName, 
+            simIoPort.IoGetInformation(idx, ioName, 
                                        (uint)ioName.Capacity,
                                        ref ioNameSize,
                                        ref currentVal);
