@@ -243,16 +243,16 @@ namespace Iotool {
 			
             // When the server count is unchanged the list is not rebuilt, so indexes and handles
             // stay as they are.
-            int retVal = simIoPort.IoGetNumEntries();
-			if ( retVal == m_numOfIo )
+            int numEntries = simIoPort.IoGetNumEntries();
+			if ( numEntries == m_numOfIo )
 			{
-				numOfIoRet = retVal;
+				numOfIoRet = numEntries;
 				return isDown;
 			}
 			
-			if ( retVal < m_numOfIo )
+			if ( numEntries < m_numOfIo )
 			{
-				numOfIoRet		= retVal;
+				numOfIoRet		= numEntries;
 				isDown			= true;
 			}
 
@@ -261,34 +261,34 @@ namespace Iotool {
             m_nameIndexMap.Clear();
 			m_localList.Clear();
 			numOfIoRet = 0;
-			for ( int i = 0; i < retVal; i++ ) {
+			for ( int i = 0; i < numEntries; i++ ) {
 				int defaultValue = 0;
-				uint current = simIoPort.IoGetNameLength( i );
+				uint nameLength = simIoPort.IoGetNameLength( i );
 				
                 // One extra character is reserved beyond the reported name length.
-                StringBuilder ioName = new StringBuilder( ( int )( current + 1 ) );
-				int ioNameSize = 0;
+                StringBuilder ioName = new StringBuilder( ( int )( nameLength + 1 ) );
+				int ioSize = 0;
 				bool currentVal = false;
 				
                 simIoPort.IoGetInformation( i, ioName, ( uint )ioName.Capacity,
-				                            ref ioNameSize, ref currentVal );
+				                            ref ioSize, ref currentVal );
 				string strName = ioName.ToString();
 
 
 				// Only entries flagged by IoGetInformation are added, each written through the
 				// entry just appended.
 				if ( currentVal == true ) {
-					IOHandle ioHandle = simIoPort.IoConnect( strName, ioNameSize );
+					IOHandle ioHandle = simIoPort.IoConnect( strName, ioSize );
 					
                     byte[] bytes = BitConverter.GetBytes( defaultValue );
 					// The override value is read into a 4-byte buffer and stored as OverrideVal.
-					simIoPort.IoToolMasterOverrideGetValue( ioHandle, bytes, ioNameSize );
+					simIoPort.IoToolMasterOverrideGetValue( ioHandle, bytes, ioSize );
 					int overridden = simIoPort.IoToolMasterOverrideIsEnabled( ioHandle );
 
 					LocalIoInformation ioInfo = new LocalIoInformation();
 				 	m_localList.Add( ioInfo );
 					ioInfo.IOHANDLE			= ioHandle;
-					ioInfo.IoSize			= ioNameSize;
+					ioInfo.IoSize			= ioSize;
 					ioInfo.Name				= strName;
 					ioInfo.Index			= i;
 					ioInfo.IsOverrideEnabled	= Convert.ToBoolean( overridden );
@@ -531,8 +531,8 @@ namespace Iotool {
 		/// <param name="firstVal">If true the started value is displayed as max.</param>
 		public void Max( ref CustomDataGridView view, int colNr, bool firstVal )
         {
-			int current = GetNumOfIO();
-			for ( int i = 0; i < current; i++ ) {
+			int entries = GetNumOfIO();
+			for ( int i = 0; i < entries; i++ ) {
 				try {
                     // A non-empty ValueS marks a string IO, and these have no min or max.
                     if (m_localList[i].ValueS != "") {
@@ -568,8 +568,8 @@ namespace Iotool {
 		/// <param name="firstVal">If true the started value is displayed as min.</param>
 		public void Min( ref CustomDataGridView view, int colNr, bool firstVal )
 		{
-			int current = GetNumOfIO();
-			for ( int i = 0; i < current; i++ ) {
+			int entries = GetNumOfIO();
+			for ( int i = 0; i < entries; i++ ) {
 				try {
 					if (m_localList[i].ValueS != "") {
                         // In case of a string, max, min, hex or bin value does not make sense
@@ -603,8 +603,8 @@ namespace Iotool {
 		///						HEX value</param>
 		public void Hex( ref CustomDataGridView view, int colNr )
 		{
-			int current = GetNumOfIO();
-			for ( int i = 0; i < current; i++ ) {
+			int entries = GetNumOfIO();
+			for ( int i = 0; i < entries; i++ ) {
 				long value = m_localList[i].Value;
 				try {
 					object cellValue = view.Rows[m_localList[i].Index].Cells[colNr].Value;
@@ -634,8 +634,8 @@ namespace Iotool {
 		///						BINARY value</param>
 		public void Binary(ref CustomDataGridView view, int colNr)
 		{
-			int current = GetNumOfIO();
-			for ( int i = 0; i < current; i++ ) {
+			int entries = GetNumOfIO();
+			for ( int i = 0; i < entries; i++ ) {
 				long value = m_localList[i].Value;
 
 				try {
@@ -826,21 +826,21 @@ namespace Iotool {
 			
             // Name and size are fetched again from the server, so the override uses the current
             // handle.
-            uint current = simIoPort.IoGetNameLength(idx);
+            uint nameLength = simIoPort.IoGetNameLength(idx);
             
-            StringBuilder ioName = new StringBuilder((int)(current + 1));
-            int ioNameSize = 0;
+            StringBuilder ioName = new StringBuilder((int)(nameLength + 1));
+            int ioSize = 0;
             bool currentVal = false;
 
             simIoPort.IoGetInformation(idx, ioName, 
                                        (uint)ioName.Capacity,
-                                       ref ioNameSize,
+                                       ref ioSize,
                                        ref currentVal);
             string name = ioName.ToString();
-            IOHandle ioHandle = simIoPort.IoConnect(name, ioNameSize);
+            IOHandle ioHandle = simIoPort.IoConnect(name, ioSize);
 			
             // Only IOs of up to 4 bytes can be overridden. Larger ones are left untouched.
-            if ( ioNameSize <= 4 ) {
+            if ( ioSize <= 4 ) {
 			
                 // The two first conditions are only checked if the IO is not empty
 				if ( Convert.ToBoolean(gridView.Rows[row].Cells[(int)ColTypes.CheckBoxCol].Value) == true &&
@@ -848,31 +848,31 @@ namespace Iotool {
                        gridView.Rows[row].Cells[(int)ColTypes.OverrideValCol].Value.ToString() != ""))
                 {
 				    if ( gridView.Rows[row].Cells[(int)ColTypes.OverrideValCol].Value.ToString() != "" ) {
-                        int tmp;
+                        int overrideValue;
                         try {
                             // The value is parsed as decimal first and then as hex. If both fail,
                             // the cell shows the Invalid text and the override state is unchanged.
-                            tmp = Int32.Parse(
+                            overrideValue = Int32.Parse(
 				                                  gridView.Rows[row].Cells[(int)ColTypes.OverrideValCol].Value.
 				                                  ToString()
 				                                 );
                             simIoPort.IoToolMasterOverrideEnable( ioHandle );
-                            byte[] bytes = BitConverter.GetBytes( tmp );
+                            byte[] bytes = BitConverter.GetBytes( overrideValue );
                             simIoPort.IoToolMasterOverrideSetValue( ioHandle,
                                                                   bytes,
-                                                                  ioNameSize );
+                                                                  ioSize );
                         }
                         catch{
                             try {
-                                tmp = Convert.ToInt32(gridView.Rows[row].
+                                overrideValue = Convert.ToInt32(gridView.Rows[row].
                                                     Cells[(int)ColTypes.OverrideValCol].
                                                     Value.ToString(), 
                                                     16);
                                 simIoPort.IoToolMasterOverrideEnable(ioHandle);
-                                byte[] bytes = BitConverter.GetBytes(tmp);
+                                byte[] bytes = BitConverter.GetBytes(overrideValue);
                                 simIoPort.IoToolMasterOverrideSetValue(ioHandle,
                                                                        bytes,
-                                                                       ioNameSize);
+                                                                       ioSize);
                             }
                             catch {
                                 gridView.Rows[row].Cells[(int)ColTypes.OverrideValCol].Value = Properties.Resources.Invalid;
