@@ -874,18 +874,17 @@ namespace Iotool
                 // the four designer columns. The timer treats index 4 onward as optional.
                 m_data.Basic(ref mainDataGridView, true);
 
-                string s2 = initRow["Checked"].ToString();
                 // Checked holds item indices with a trailing comma, for example "0,2," for Binary
                 // Value and Max Value. The empty last part is skipped.
-                string[] s3 = s2.Split(',');
+                string[] checkedItems = initRow["Checked"].ToString().Split(',');
 
-                for (int i = 0; i < s3.Length; i++)
+                for (int i = 0; i < checkedItems.Length; i++)
                 {
-                    if (s3[i] != string.Empty)
+                    if (checkedItems[i] != string.Empty)
                     {
                         // This raises ItemCheck, but CheckedListBox1ItemCheck returns early while
                         // no item is selected, so columns are added only by the loop below.
-                        checkedListBox1.SetItemChecked(Convert.ToInt32(s3[i]), true);
+                        checkedListBox1.SetItemChecked(Convert.ToInt32(checkedItems[i]), true);
                     }
                 }
 
@@ -961,34 +960,34 @@ namespace Iotool
             // selected one. The column name and header are the item text, which the timer switch
             // and Columns.Remove match on.
             if (checkedListBox1.SelectedItem == null) return;
-            string a = checkedListBox1.SelectedItem.ToString();
+            string columnName = checkedListBox1.SelectedItem.ToString();
 
             if (e.NewValue == CheckState.Checked)
             {
-                if (a == "History")
+                if (columnName == "History")
                 {
                     // TTP 69243: Use AddComboBoxColumn instead of mainDataGridView.Columns.Add() to make sure the "History" column is always the same type
                     AddComboBoxColumn();
                 }
                 else
                 {
-                    mainDataGridView.Columns.Add(a, a);
+                    mainDataGridView.Columns.Add(columnName, columnName);
                 }
             }
             else
             {
                 //Reset the non-maximum value search
-                if (a == "Min Value") m_firstMin = true;
+                if (columnName == "Min Value") m_firstMin = true;
                 // The next tick then passes true as the first flag to Min or Max.
-                if (a == "Max Value") m_firstMax = true;
+                if (columnName == "Max Value") m_firstMax = true;
 
                 //Displaying the removed/unchecked item.
-                Console.WriteLine("Remove start {0}", a);
+                Console.WriteLine("Remove start {0}", columnName);
 
-                mainDataGridView.Columns.Remove(a);
+                mainDataGridView.Columns.Remove(columnName);
 
                 //Displaying the removed/unchecked item.
-                Console.WriteLine("Remove end {0}", a);
+                Console.WriteLine("Remove end {0}", columnName);
             }
         }
 
@@ -1004,31 +1003,31 @@ namespace Iotool
         {
             try
             {
-                ScriptHolder k = (ScriptHolder)data;
+                ScriptHolder holder = (ScriptHolder)data;
                 // Offset and Time from the script are in tenths of a second: an offset of 5 and a
                 // time of 20 wait 500 ms, then hold the override for 2000 ms.
-                Thread.Sleep(k.Offset * 100);
+                Thread.Sleep(holder.Offset * 100);
 
                 // Start the script
                 ScriptSignalStartEvent command = OnScriptSignalStartEvent;
                 // Grid changes go through Invoke because this runs on a worker thread. Invoke
                 // blocks until the UI thread has run the handler.
-                this.Invoke(command, new Object[] { data, k.Handle });
+                this.Invoke(command, new Object[] { data, holder.Handle });
 
-                IOHandle m_handle = new IOHandle(k.Handle);
+                IOHandle handle = new IOHandle(holder.Handle);
                 // Enable, set value, wait, disable must stay in this order. The override is held
                 // only for the sleep between set and disable.
-                m_simIoPort.IoToolMasterOverrideEnable(m_handle);
-                // The int script value is passed as its four bytes. k.Size, the signal size found
-                // by IoGetInformation, is passed with it.
-                byte[] value = BitConverter.GetBytes(k.Value);
-                m_simIoPort.IoToolMasterOverrideSetValue(m_handle, value, k.Size);
-                Thread.Sleep(k.Time * 100);
-                m_simIoPort.IoToolMasterOverrideDisable(m_handle);
+                m_simIoPort.IoToolMasterOverrideEnable(handle);
+                // The int script value is passed as its four bytes. holder.Size, the signal size
+                // found by IoGetInformation, is passed with it.
+                byte[] value = BitConverter.GetBytes(holder.Value);
+                m_simIoPort.IoToolMasterOverrideSetValue(handle, value, holder.Size);
+                Thread.Sleep(holder.Time * 100);
+                m_simIoPort.IoToolMasterOverrideDisable(handle);
 
                 // Stop the script
                 ScriptSignalStopEvent command2 = OnScriptSignalStopEvent;
-                this.Invoke(command2, new Object[] { data, k.Handle });
+                this.Invoke(command2, new Object[] { data, holder.Handle });
             }
             catch
             {
@@ -1157,8 +1156,8 @@ namespace Iotool
                             // The one extra character leaves room for the name's terminator.
                             // Capacity is passed as the buffer size.
                             StringBuilder name = new StringBuilder((int)nameLength + 1);
-                            int size = new int();
-                            bool isInput = new bool();
+                            int size = 0;
+                            bool isInput = false;
                             m_simIoPort.IoGetInformation(j, name, (uint)name.Capacity, ref size, ref isInput);
                             string currentName = name.ToString();
 
@@ -1206,13 +1205,12 @@ namespace Iotool
                     // Create one thread for each script running.
                     for (int i = 0; i < noOfRows - 1; i++)
                     {
-                        System.Threading.Thread Controller =
-                            new System.Threading.Thread(ScriptController);
+                        Thread controller = new Thread(ScriptController);
 
                         if (m_scriptHold[i] != null)
                         {
                             m_scriptThreadsNum++;
-                            Controller.Start(m_scriptHold[i]);
+                            controller.Start(m_scriptHold[i]);
                         }
                     }
                 }
@@ -1271,8 +1269,8 @@ namespace Iotool
         /// 
         private void toolStripMenuItem16_Click(object sender, EventArgs e)
         {
-            AboutBox abobox = new AboutBox();
-            abobox.ShowDialog(this);
+            AboutBox aboutBox = new AboutBox();
+            aboutBox.ShowDialog(this);
         }
 
         #endregion
@@ -1308,7 +1306,7 @@ namespace Iotool
                 ds.Tables[0].Rows[0]["View"] = 0;
                 ds.Tables[0].Rows[0]["MaxEntries"] = m_maxEntries;
 
-                string s = "";
+                string checkedItems = "";
 
                 for (int index = 0; index < checkedListBox1.Items.Count; index++)
                 {
@@ -1316,12 +1314,12 @@ namespace Iotool
                     {
                         // This builds, for example, "0,2," for the first and third items.
                         // InitFromXml skips the empty part after the last comma.
-                        s += index.ToString();
-                        s += ",";
+                        checkedItems += index.ToString();
+                        checkedItems += ",";
                     }
                 }
 
-                ds.Tables[0].Rows[0]["Checked"] = s;
+                ds.Tables[0].Rows[0]["Checked"] = checkedItems;
                 ds.WriteXml(m_initFilePath);
             }
         }
@@ -1625,8 +1623,7 @@ namespace Iotool
             else
             {
                 // An open editor is reused and cleared to the empty four-column layout.
-                DataTable defaultStructure = GetDefaultScript();
-                m_scriptView.Clear(defaultStructure);
+                m_scriptView.Clear(GetDefaultScript());
             }
 
             m_scriptView.Show();
@@ -1756,9 +1753,9 @@ namespace Iotool
         /// 
         private void mainDataGridView_MouseClick(object sender, MouseEventArgs e)
         {
-            DataGridView.HitTestInfo HitTest = mainDataGridView.HitTest(e.X, e.Y);
+            DataGridView.HitTestInfo hit = mainDataGridView.HitTest(e.X, e.Y);
 
-            if (HitTest.Type == DataGridViewHitTestType.ColumnHeader)
+            if (hit.Type == DataGridViewHitTestType.ColumnHeader)
             {
                 // Header clicks switch to keystroke editing so a sort click does not open an
                 // editor. EndEdit commits a pending edit before sorting.
