@@ -123,7 +123,7 @@ namespace Iotool
             this.saveRemoveRowBtn.TabIndex = 3;
             this.saveRemoveRowBtn.Text = "Remove selected row";
             this.saveRemoveRowBtn.UseVisualStyleBackColor = true;
-            this.saveRemoveRowBtn.Click += new System.EventHandler(this.button4_Click);
+            this.saveRemoveRowBtn.Click += new System.EventHandler(this.saveRemoveRowBtn_Click);
             // 
             // savAsBtn
             // 
@@ -366,7 +366,7 @@ namespace Iotool
             }
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void saveRemoveRowBtn_Click(object sender, EventArgs e)
         {
             try
             {
